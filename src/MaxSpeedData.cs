@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class MaxSpeedData : TemplateDict<int, MaxSpeed>
+{
+}
