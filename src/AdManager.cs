@@ -20,6 +20,8 @@ public class AdManager : MonoBehaviour
         Mine,
         Other,
         Both,
+        Fee50,
+        None,
     }
 
 

@@ -1,3 +1,4 @@
+global using Assets.Scripts.Launch.Template;
 using System.Xml.Serialization;
 using UnityEngine;
 using System.Security.Cryptography;
@@ -5,6 +6,6 @@ using System.Xml.Schema;
 
 namespace Assets.Scripts.Launch.Template
 {
-	class ITemplate<T> {
+	public interface ITemplate<T> { T GetKey(); void Init();
 	}
 }
