@@ -19,6 +19,7 @@ public class Launch : MonoBehaviour
         gameObject.AddComponent<TimerManager>();
         gameObject.AddComponent<SoundControl>().Init();
         gameObject.AddComponent<AdManager>().Init();
+        gameObject.AddComponent<GameAddSet>();
         UIManager.Init();
 
         GameStart();
@@ -37,11 +38,12 @@ public class Launch : MonoBehaviour
     private void GameStart()
     {
         Player.Init();
+        Player.main.RequestPayInfo();
         Player.main.CheckInPercent();
         UIManager.CreatePanel<MainGamePanel>();
         UIManager.CreatePanel<UpgradePanel>();
         CheckOffLineReward();
-
+        UIManager.CreatePanel<HealthPanel>(true);
     }
 
     private void CheckOffLineReward()

@@ -123,7 +123,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
         SetCloth();
         StartGame(false);
         BindButton(quickOver, QuickOverClick, ButtonAniType.shake, true);
-        BindButton(coinTarget.GetComponent<Button>(), () => { }, ButtonAniType.shake, true);
+        BindButton(coinTarget.GetComponent<Button>(), () => { UIManager.CreatePanel<RechargePanel>(true); }, ButtonAniType.shake, true);
     }
 
     private void QuickOverClick()
@@ -450,7 +450,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
         {
             if (showScore > 100 && Player.main.CanShowTaoBao())
             {
-
+                UIManager.CreatePanel<GoToPanel>(true, UtilTools.StringBuilder("新纪录 ", showScore));
             }
             Player.main.HighScore = showScore;
             TimerManager.Destroy("Wait5sAD");

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game the host's way in a persistent folder of its own, and quits it afterwards.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string data = Path.Combine(Path.GetTempPath(), "spinner-tests", Guid.NewGuid().ToString("N"));
+    protected readonly StringWriter output = new StringWriter();
+    protected GameHost host;
+
+    /// <summary>Starts (or restarts) the game on this test's persistent folder.</summary>
+    protected void Start()
+    {
+        if (Engine.Running) Engine.Quit();
+        host = new GameHost(data, output);
+    }
+
+    protected void Run(params string[] commands)
+    {
+        foreach (string command in commands) host.Run(command);
+    }
+
+    protected string Show()
+    {
+        return GameHost.Show();
+    }
+
+    public void Dispose()
+    {
+        Engine.Quit();
+        BillingStub.PaidForTests = false;
+        if (Directory.Exists(data)) Directory.Delete(data, true);
+    }
+}
