@@ -403,7 +403,7 @@ public class Player
         {
             minute = 1440;//24小时极限
         }
-        return minute * OfflineCoinLevel;
+        return minute * GetCoinOffLineRate(OfflineCoinLevel);
     }
 
     public int GetVedioCoin()
