@@ -177,7 +177,7 @@ public class Player
         {
             resistanceLevel = value;
             //y=0.05-0.04*log2(x/10+1)
-            resistance = 0.05f-0.04f*Mathf.Log(resistanceLevel/10 +1,2);
+            resistance = 0.05f-0.04f*Mathf.Log(resistanceLevel/10f +1,2);
             onResistanceLevelChange.ExecuteCalls(resistanceLevel);
         }
     }

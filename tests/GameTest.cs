@@ -19,6 +19,13 @@ public abstract class GameTest : IDisposable
         host = new GameHost(data, output);
     }
 
+    /// <summary>Writes the PlayerPrefs file that the next start reads (lines `key\ti\tvalue` or `key\ts\tvalue`).</summary>
+    protected void Seed(string prefs)
+    {
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), prefs);
+    }
+
     protected void Run(params string[] commands)
     {
         foreach (string command in commands) host.Run(command);

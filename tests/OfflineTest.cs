@@ -12,8 +12,7 @@ public class OfflineTest : GameTest
         Assert.DoesNotContain("OfflineRewardPanel", Show());
         Engine.Quit();
         long quit = DateTime.Now.AddMinutes(-10).AddSeconds(-5).Ticks;
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"),
-            "FingerSpinnerOffLineStartTime\ts\t" + quit + "\nFingerSpinnerofflineCoinLevel\ti\t3\n");
+        Seed("FingerSpinnerOffLineStartTime\ts\t" + quit + "\nFingerSpinnerofflineCoinLevel\ti\t3\n");
         Start();
         string screen = Show();
         Assert.Equal("40", Printed.Text(screen, "Rewards"));

@@ -81,8 +81,7 @@ public class PlayTest : GameTest
     [Fact]
     public void J10_VideoOnDrawerAndGameOverAddsVideoCoins()
     {
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "FingerSpinnerHighScore\ti\t100\n");
+        Seed("FingerSpinnerHighScore\ti\t100\n");
         Start();
         Assert.Equal("400", Printed.Text(Show(), "VidioCoin"));
         Run("click GetCoinByVidio");

@@ -6,8 +6,7 @@ public class StartTest : GameTest
     [Fact]
     public void J1_StartShowsMainScreenAndDrawerWithSavedCoins()
     {
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "FingerSpinnerCoin\ti\t1234\n");
+        Seed("FingerSpinnerCoin\ti\t1234\n");
         Start();
         string screen = Show();
         Assert.Contains("MainGamePanel", screen);
