@@ -71,7 +71,6 @@ public class GameHost
                 }
                 return;
             case "release":
-                Engine.ReleaseKey(KeyCode.Mouse0);
                 if (pressed != null) pressed.GetComponent<IPointerUpHandler>()?.OnPointerUp(Pointer(pressed));
                 pressed = null;
                 break;

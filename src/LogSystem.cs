@@ -10,11 +10,6 @@ public static class LogSystem
         Debug.Log(msg);
     }
 
-    public static void LogWarning(string msg)
-    {
-        Debug.LogWarning(msg);
-    }
-
     public static void LogError(string msg)
     {
         Debug.LogError(msg);

@@ -10,7 +10,7 @@ namespace DG.Tweening
     public delegate void DOSetter<in T>(T pNewValue);
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { Linear, OutQuad, InCubic }
 
     public class Tween
     {
@@ -38,12 +38,8 @@ namespace DG.Tweening
         {
             switch (e)
             {
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return t * (2 - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : -1 + (4 - 2 * t) * t;
                 case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return (t - 1) * (t - 1) * (t - 1) + 1;
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 + 4 * (t - 1) * (t - 1) * (t - 1);
                 default: return t;
             }
         }
@@ -109,12 +105,6 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            float s = getter();
-            return Tween.Run(null, duration, e => setter(Tween.L(s, endValue, e)));
-        }
-
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
         {
             int s = getter();

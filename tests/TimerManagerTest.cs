@@ -18,7 +18,7 @@ public class TimerManagerTest : IDisposable
 
     void Seconds(float s)
     {
-        for (int i = 0; i < Mathf.RoundToInt(s * 60); i++) Engine.Frame();
+        for (int i = 0; i < (int)System.Math.Round(s * 60); i++) Engine.Frame();
     }
 
     [Fact]

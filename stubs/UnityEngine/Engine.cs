@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         internal static bool quitRequested;
         internal static string dataPath;
 
@@ -26,7 +26,7 @@ namespace UnityEngine
             foreach (var g in objects.ToList())
                 foreach (Object o in g.components.Prepend<Object>(g)) o.destroyed = true;
             objects.Clear();
-            pending.Clear(); down.Clear(); held.Clear();
+            pending.Clear(); down.Clear();
             Time.Reset();
             Input.mousePosition = Vector3.zero;
             quitRequested = false;
@@ -66,34 +66,21 @@ namespace UnityEngine
 
         public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
 
-        /// <summary>The key is down in the next frame (and held until released, for the mouse button).</summary>
-        public static void PressKey(KeyCode key) { pending.Add(key); held.Add(key); }
-        public static void ReleaseKey(KeyCode key) { held.Remove(key); }
+        /// <summary>The key is down in the next frame.</summary>
+        public static void PressKey(KeyCode key) { pending.Add(key); }
 
         static List<MonoBehaviour> Behaviours()
         {
             return objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        /// <summary>Calls OnEnable / OnDisable where a behaviour's active-and-enabled state changed in this tree.</summary>
+        /// <summary>Notes which behaviours in this tree are now active and enabled (they get Start and Update).</summary>
         internal static void Refresh(GameObject root)
         {
             if (!root.inScene) return;
-            bool active = root.activeInHierarchy;
             foreach (var g in root.Tree())
-                foreach (var b in g.components.OfType<Behaviour>().ToList())
-                {
-                    bool should = active && g.activeInHierarchy && b.enabled && !b.destroyed;
-                    if (should == b.enabledState) continue;
-                    b.enabledState = should;
-                    (b as MonoBehaviour)?.Call(should ? "OnEnable" : "OnDisable");
-                }
-        }
-
-        internal static void Leave(Behaviour b)
-        {
-            if (b.enabledState) { b.enabledState = false; (b as MonoBehaviour)?.Call("OnDisable"); }
-            (b as MonoBehaviour)?.Call("OnDestroy");
+                foreach (var b in g.components.OfType<Behaviour>())
+                    b.enabledState = g.activeInHierarchy && b.enabled && !b.destroyed;
         }
     }
 
@@ -103,31 +90,24 @@ namespace UnityEngine
         internal static double timeAsDouble, unscaledTimeAsDouble;
         public static float timeScale = 1;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return (float)Step; } }
         public static float time { get { return (float)timeAsDouble; } }
-        public static float unscaledTime { get { return (float)unscaledTimeAsDouble; } }
-        public static int frameCount { get; private set; }
 
-        internal static void Reset() { timeAsDouble = unscaledTimeAsDouble = 0; timeScale = 1; deltaTime = 0; frameCount = 0; }
+        internal static void Reset() { timeAsDouble = unscaledTimeAsDouble = 0; timeScale = 1; deltaTime = 0; }
 
         internal static void Advance()
         {
-            frameCount++;
             deltaTime = (float)(Step * timeScale);
             timeAsDouble += Step * timeScale;
             unscaledTimeAsDouble += Step;
         }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
+    public enum KeyCode { Escape = 27, Mouse0 = 323 }
 
     public static class Input
     {
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetKeyDown(KeyCode key) { return Engine.down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return Engine.held.Contains(key); }
-        public static bool GetMouseButton(int button) { return Engine.held.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return Engine.down.Contains(KeyCode.Mouse0 + button); }
     }
 
     public static class Screen
@@ -147,7 +127,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Out.WriteLine(message); }
-        public static void LogWarning(object message) { Engine.Out.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Engine.Out.WriteLine("Error: " + message); }
     }
 
@@ -158,20 +137,14 @@ namespace UnityEngine
         static string FilePath { get { return Path.Combine(Engine.dataPath, "PlayerPrefs.txt"); } }
 
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
 
         public static void Save()
         {
-            File.WriteAllLines(FilePath, values.Select(p => string.Join("\t", p.Key,
-                p.Value is int ? "i" : p.Value is float ? "f" : "s",
-                Uri.EscapeDataString(Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)))));
+            File.WriteAllLines(FilePath, values.Select(p => string.Join("\t", p.Key, p.Value is int ? "i" : "s",
+                Uri.EscapeDataString(p.Value.ToString()))));
         }
 
         internal static void Load()
@@ -182,8 +155,7 @@ namespace UnityEngine
             {
                 string[] part = line.Split('\t');
                 string text = Uri.UnescapeDataString(part[2]);
-                var inv = System.Globalization.CultureInfo.InvariantCulture;
-                values[part[0]] = part[1] == "i" ? int.Parse(text) : part[1] == "f" ? float.Parse(text, inv) : (object)text;
+                values[part[0]] = part[1] == "i" ? int.Parse(text) : (object)text;
             }
         }
     }

@@ -15,8 +15,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); } }
 
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
         public static Object Load(string path)
         {
             string file = Path.Combine(Root, path);
@@ -161,7 +159,4 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }
