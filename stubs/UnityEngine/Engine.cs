@@ -18,14 +18,11 @@ namespace UnityEngine
         /// <summary>Where Debug.Log and Application.OpenURL print.</summary>
         public static TextWriter Out = Console.Out;
         public static bool Running { get; private set; }
-        public static IEnumerable<GameObject> Roots { get { return objects.Where(g => g.transform.parent == null).ToList(); } }
 
         /// <summary>Starts an empty world whose persistent data lives in the given folder.</summary>
         public static void Start(string persistentDataPath)
         {
-            foreach (var g in objects.ToList())
-                foreach (Object o in g.components.Prepend<Object>(g)) o.destroyed = true;
-            objects.Clear();
+            Clear();
             pending.Clear(); down.Clear();
             Time.Reset();
             Input.mousePosition = Vector3.zero;
@@ -60,8 +57,13 @@ namespace UnityEngine
             if (!Running) return;
             foreach (var b in Behaviours()) b.Call("OnApplicationQuit");
             PlayerPrefs.Save();
-            foreach (var root in Roots) root.DestroyTree(false);
+            Clear();
             Running = false;
+        }
+
+        static void Clear()
+        {
+            foreach (var root in objects.Where(g => g.transform.parent == null).ToList()) root.DestroyTree(false);
         }
 
         public static void SetMouse(Vector3 position) { Input.mousePosition = position; }

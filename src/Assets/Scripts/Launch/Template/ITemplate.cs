@@ -6,6 +6,8 @@ using System.Xml.Schema;
 
 namespace Assets.Scripts.Launch.Template
 {
-	public interface ITemplate<T> { T GetKey(); void Init();
+	public interface ITemplate<T> {
+		T GetKey();
+		void Init();
 	}
 }
