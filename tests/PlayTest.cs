@@ -57,6 +57,20 @@ public class PlayTest : GameTest
     }
 
     [Fact]
+    public void J2_QuickOverEndsAGameThatCannotBeatTheRecord()
+    {
+        Seed("FingerSpinnerHighScore\ti\t1000\n");
+        Start();
+        for (int i = 0; i < 5; i++) Run(Press, Sweep, "release");
+        Assert.DoesNotContain("QuickOver", Show());
+        for (int i = 0; i < 1000 && Panel.speed >= 8; i++) Run("wait 0.05");
+        Run("click QuickOver");
+        Assert.Equal(0, Panel.speed);
+        Assert.Contains("GameOverPanel", Show());
+        Assert.Equal(1000, Player.main.HighScore);
+    }
+
+    [Fact]
     public void J3_GameOverShowsRecordAndCollectAddsCoins()
     {
         Start();
