@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the game the host's way in a persistent folder of its own, and quits it afterwards.</summary>
+/// <summary>A persistent folder of the test's own; Start() launches the game there the host's way; quits and cleans up afterwards.</summary>
 public abstract class GameTest : IDisposable
 {
     protected readonly string data = Path.Combine(Path.GetTempPath(), "spinner-tests", Guid.NewGuid().ToString("N"));

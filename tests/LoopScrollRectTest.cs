@@ -1,16 +1,11 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class LoopScrollRectTest : IDisposable
+public class LoopScrollRectTest : GameTest
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "spinner-tests", Guid.NewGuid().ToString("N"));
-
     [Fact]
     public void CellsFitViewportRecycleOnDragRefillAtIndexClearGivesAllBack()
     {
@@ -44,11 +39,5 @@ public class LoopScrollRectTest : IDisposable
         scroll.ClearCells();
         Assert.Empty(shown);
         Assert.Equal(made, pool.Count);
-    }
-
-    public void Dispose()
-    {
-        Engine.Quit();
-        Directory.Delete(data, true);
     }
 }

@@ -1,12 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class TimerManagerTest : IDisposable
+public class TimerManagerTest : GameTest
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "spinner-tests", Guid.NewGuid().ToString("N"));
     readonly List<string> calls = new List<string>();
 
     public TimerManagerTest()
@@ -47,11 +44,5 @@ public class TimerManagerTest : IDisposable
         Assert.Equal(new[] { "2" }, calls);
         Seconds(4);
         Assert.Equal(new[] { "2", "1", "0" }, calls);
-    }
-
-    public void Dispose()
-    {
-        Engine.Quit();
-        Directory.Delete(data, true);
     }
 }

@@ -63,7 +63,7 @@ namespace UnityEngine
 
         static void Clear()
         {
-            foreach (var root in objects.Where(g => g.transform.parent == null).ToList()) root.DestroyTree(false);
+            foreach (var root in objects.Where(g => g.transform.parent == null).ToList()) root.DestroyTree();
         }
 
         public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
