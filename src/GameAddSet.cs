@@ -35,6 +35,7 @@ public class GameAddSet : MonoBehaviour
                 Debug.Log("接收到屏蔽回调:" + TJSDKBase.Instance.GetAdLocState());
                 if (TJSDKBase.Instance.GetAdLocState() == AdLocation.AdLocState.Open)
                 {
+                    StartCoroutine(ShowTJAp());
                 }
             });
     }

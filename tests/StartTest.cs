@@ -1,4 +1,6 @@
 using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class StartTest : GameTest
@@ -14,5 +16,19 @@ public class StartTest : GameTest
         Assert.Contains("CoinText \"1234\"", screen);
         Assert.True(File.Exists(Path.Combine(data, "Icon.png")));
         Assert.True(File.Exists(Path.Combine(data, "ShareImage.png")));
+    }
+
+    [Fact]
+    public void J17_LaunchAdShowsOneInterstitialOnce()
+    {
+        MainGamePanel.tjmini = 0;
+        Start();
+        Run("wait 1");
+        Assert.Equal(1, MainGamePanel.tjmini);
+        Assert.Single(Regex.Matches(output.ToString(), "SDK ShowInsert"));
+        // 第二次屏蔽回调：再走一遍 GameAddSet.Start 的注册，SDK 替身随即回调
+        typeof(GameAddSet).GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(GameAddSet.instance, null);
+        Run("wait 1");
+        Assert.Single(Regex.Matches(output.ToString(), "SDK ShowInsert"));
     }
 }
