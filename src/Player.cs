@@ -397,8 +397,8 @@ public class Player
             return 0;//首次进入不计算
         }
         DateTime dt = DateTime.Now;// ticks大约10的7方
-        long rate = dt.Ticks-ticks;//时间差有多少
-        int minute = (int)(rate/600000000l);//1分钟一次
+        long elapsed = dt.Ticks-ticks;//时间差有多少
+        int minute = (int)(elapsed/TimeSpan.TicksPerMinute);//1分钟一次
         if(minute > 1440)
         {
             minute = 1440;//24小时极限
@@ -575,7 +575,7 @@ public class Player
         {
             leftTime = 0;
         }
-        return (int)(leftTime/10000000);
+        return (int)(leftTime/TimeSpan.TicksPerSecond);
     }
 
     #region 更多
@@ -584,9 +584,9 @@ public class Player
     {
         string time1 = DateTime.Now.ToString("yyyyMMdd") + " 18:00:00";
         string time2 = DateTime.Now.ToString("yyyyMMdd") + " 22:00:00";
-        DateTime d20 = DateTime.ParseExact(time1, "yyyyMMdd HH:mm:ss", CultureInfo.CurrentCulture);
+        DateTime d18 = DateTime.ParseExact(time1, "yyyyMMdd HH:mm:ss", CultureInfo.CurrentCulture);
         DateTime d22 = DateTime.ParseExact(time2, "yyyyMMdd HH:mm:ss", CultureInfo.CurrentCulture);
-        if (DateTime.Now >= d20 && DateTime.Now <= d22)
+        if (DateTime.Now >= d18 && DateTime.Now <= d22)
         {
             return true;
         }
@@ -600,7 +600,7 @@ public class Player
     {
         string time2 = DateTime.Now.ToString("yyyyMMdd") + " 22:00:00";
         DateTime d22 = DateTime.ParseExact(time2, "yyyyMMdd HH:mm:ss", CultureInfo.CurrentCulture);
-        long ti = (d22.Ticks - DateTime.Now.Ticks) / 10000000;
+        long ti = (d22.Ticks - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond;
         return (int)ti;
     }
     #endregion
