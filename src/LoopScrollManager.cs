@@ -18,15 +18,14 @@ public class LoopScrollManager
     /// <param name="despawnCall">对象放回回调</param>
 	public static void Start(LoopScrollRect component, int totalCount, LoopScrollCallBack callBack, DespawnCallBack despawnCall, SpawnCallBack spawnCall, MoveDirCallback moveCall = null)
     {
-        LoopScrollRect scroll = component;
-        if (scroll == null)
+        if (component == null)
             return;
-        scroll.ClearCells();
-        scroll.totalCount = totalCount;
-        scroll.m_callBack = callBack;
-        scroll.m_despawnCallBack = despawnCall;
-        scroll.m_spawnCallBack = spawnCall;
-        scroll.m_moveCallback = moveCall;
+        component.ClearCells();
+        component.totalCount = totalCount;
+        component.m_callBack = callBack;
+        component.m_despawnCallBack = despawnCall;
+        component.m_spawnCallBack = spawnCall;
+        component.m_moveCallback = moveCall;
 
         GridSizeFitter fit = component.GetComponent<GridSizeFitter>();
         if (fit != null)
@@ -37,19 +36,17 @@ public class LoopScrollManager
 
     public static void Clear(LoopScrollRect component)
     {
-        LoopScrollRect scroll = component;
-        if (scroll != null)
+        if (component != null)
         {
-            scroll.ClearCells();
+            component.ClearCells();
         }
     }
 
     public static void RefreshData(LoopScrollRect component)
     {
-        LoopScrollRect scroll = component;
-        if (scroll != null)
+        if (component != null)
         {
-            scroll.RefreshData();
+            component.RefreshData();
         }
     }
 }

@@ -173,7 +173,6 @@ public class UpgradePanel : PanelLogic
 
                 if (index!=unlocjIndex-1&&Player.main.Level > index)
                 {
-                    int temp = index;
                     Extensions.FindChild(item.gameObject, "Locked").SetActive(false);
                     BindImage(_image, UtilTools.StringBuilder("Spinners/", "spinner", (index + 1).ToString("00"), "a"), () =>
                     {
@@ -182,7 +181,7 @@ public class UpgradePanel : PanelLogic
                         BindButton(_image.gameObject.GetComponent<Button>(), () =>
                         {
                             SoundControl.Instance.PlaySound("select_skin_neg");
-                            Player.main.SpinSprite = UtilTools.StringBuilder("spinner", (temp + 1).ToString("00"));
+                            Player.main.SpinSprite = UtilTools.StringBuilder("spinner", (index + 1).ToString("00"));
                         }, UIBase.ButtonAniType.shake);
                     });
                 }
