@@ -137,7 +137,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
     {
         if (string.IsNullOrEmpty(Player.main.SpinSprite))
         {
-            SoundControl.Instance.PlaySoundBG(UtilTools.StringBuilder("fidget_sounds/fidget_loop_01"));
+            SoundControl.Instance.PlaySoundBG("fidget_sounds/fidget_loop_01");
             customRoot.gameObject.SetActive(true);
             SetBase();
             SetClothA();
@@ -149,8 +149,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
             BindImage(fastMain, UtilTools.StringBuilder("Spinners/", Player.main.SpinSprite, "b"));
             BindImage(slowMain, UtilTools.StringBuilder("Spinners/", Player.main.SpinSprite, "a"));
             customRoot.gameObject.SetActive(false);
-            var temp = Player.main.SpinSprite.Replace("spinner", string.Empty);
-            SoundControl.Instance.PlaySoundBG(UtilTools.StringBuilder("fidget_sounds/fidget_loop_", temp));
+            SoundControl.Instance.PlaySoundBG(UtilTools.StringBuilder("fidget_sounds/fidget_loop_", Player.main.SpinSprite.Replace("spinner", string.Empty)));
         }
     }
 
@@ -430,7 +429,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
             }
             if ((int)(totleRotate/720) > Player.main.HighScore && Player.main.HighScore!=1)
             {
-                leftSwap.text = UtilTools.StringBuilder("<color=#FD5CBAFF>新纪录</color>");
+                leftSwap.text = "<color=#FD5CBAFF>新纪录</color>";
             }
         }
     }
@@ -496,7 +495,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
             }
             else
             {
-                leftSwap.text = UtilTools.StringBuilder("完成");
+                leftSwap.text = "完成";
             }
         }
     }
@@ -690,8 +689,7 @@ public class MainGamePanel : PanelLogic, IPointerDownHandler, IPointerUpHandler,
         BindImage(slowMain, Player.main.customCloth.ClothBase);
         char[] chars = Player.main.customCloth.ClothBase.ToCharArray();
         chars[chars.Length - 1] = 'b';
-        var tempString = new string(chars);
-        BindImage(fastMain, tempString);
+        BindImage(fastMain, new string(chars));
     }
 
     private void SetClothA()
