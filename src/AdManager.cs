@@ -87,7 +87,7 @@ public class AdManager : MonoBehaviour
         payindex = index;
         string TotalAmount = moneyAmount.ToString();
 
-        string outTradeNo = (moneyAmount + productName).ToString();
+        string outTradeNo = moneyAmount + productName;
         TJSDKBase.Instance.PayAndroid(TotalAmount, productName, outTradeNo, (b) =>
         {
             if (b)

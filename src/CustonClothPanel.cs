@@ -51,7 +51,7 @@ public class CustonClothPanel : PanelLogic, IPointerDownHandler, IPointerUpHandl
 
     protected override void OnInit()
     {
-        SoundControl.Instance.PlaySoundBG(UtilTools.StringBuilder("fidget_sounds/fidget_loop_01"), 0f);
+        SoundControl.Instance.PlaySoundBG("fidget_sounds/fidget_loop_01", 0f);
         openBox = gameObject.FindChild("OpenBox");
         spriRoot = gameObject.FindChild("SpriRoot");
         BGRoot = gameObject.FindChild("BGRoot");
