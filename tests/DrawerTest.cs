@@ -6,7 +6,7 @@ using Xunit;
 public class DrawerTest : GameTest
 {
     [Fact]
-    public void J14_TabsOpenTheDrawerOnTheirModuleAndCloseUpgrateClosesIt()
+    public void TabsOpenTheDrawerOnTheirModuleAndCloseUpgrateClosesIt()
     {
         Start();
         Assert.DoesNotContain("CloseUpgrate", Show());
@@ -31,7 +31,7 @@ public class DrawerTest : GameTest
     }
 
     [Fact]
-    public void J4_UpgradesSpendCoinsAndRaiseLevelsOnlyWhenAffordable()
+    public void UpgradesSpendCoinsAndRaiseLevelsOnlyWhenAffordable()
     {
         Seed("FingerSpinnerCoin\ti\t60\n");
         Start();
@@ -74,7 +74,7 @@ public class DrawerTest : GameTest
     }
 
     [Fact]
-    public void J9_SoundSwitchesAndRemoveAdsAsksBilling()
+    public void SoundSwitchesAndRemoveAdsAsksBilling()
     {
         Start();
         Run("click SettingsTab", "click SoundOping");
@@ -100,7 +100,7 @@ public class DrawerTest : GameTest
     }
 
     [Fact]
-    public void J9_RecoverBuyAfterPaidRestoreAtStart()
+    public void RecoverBuyAfterPaidRestoreAtStart()
     {
         BillingStub.PaidForTests = true;
         Start();

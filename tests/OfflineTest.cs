@@ -6,7 +6,7 @@ using Xunit;
 public class OfflineTest : GameTest
 {
     [Fact]
-    public void J8_StartAMinuteAfterQuitPaysOfflineCoins()
+    public void StartAMinuteAfterQuitPaysOfflineCoins()
     {
         Start();
         Assert.DoesNotContain("OfflineRewardPanel", Show());

@@ -24,7 +24,7 @@ public class PlayTest : GameTest
     MainGamePanel Panel { get { return UIManager.GetPanelScript<MainGamePanel>(); } }
 
     [Fact]
-    public void J2_SwipesSpinScoreAndEndTheGame()
+    public void SwipesSpinScoreAndEndTheGame()
     {
         Start();
         Run(Press, "release");
@@ -57,7 +57,7 @@ public class PlayTest : GameTest
     }
 
     [Fact]
-    public void J2_QuickOverEndsAGameThatCannotBeatTheRecord()
+    public void QuickOverEndsAGameThatCannotBeatTheRecord()
     {
         Seed("FingerSpinnerHighScore\ti\t1000\n");
         Start();
@@ -71,7 +71,7 @@ public class PlayTest : GameTest
     }
 
     [Fact]
-    public void J3_GameOverShowsRecordAndCollectAddsCoins()
+    public void GameOverShowsRecordAndCollectAddsCoins()
     {
         Start();
         Run(Press, "move 200 900 5", "release", "wait 8");
@@ -93,7 +93,7 @@ public class PlayTest : GameTest
     }
 
     [Fact]
-    public void J10_VideoOnDrawerAndGameOverAddsVideoCoins()
+    public void VideoOnDrawerAndGameOverAddsVideoCoins()
     {
         Seed("FingerSpinnerHighScore\ti\t100\n");
         Start();
@@ -107,7 +107,7 @@ public class PlayTest : GameTest
     }
 
     [Fact]
-    public void J15_EscapeQuitsSavesAndNextStartRestores()
+    public void EscapeQuitsSavesAndNextStartRestores()
     {
         Start();
         var p = Player.main;

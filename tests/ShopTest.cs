@@ -4,7 +4,7 @@ using Xunit;
 public class ShopTest : GameTest
 {
     [Fact]
-    public void J13_HealthNoticeShownAtStartGoneAfterThreeSeconds()
+    public void HealthNoticeShownAtStartGoneAfterThreeSeconds()
     {
         Start();
         Assert.Contains("HealthPanel", Show());
@@ -15,7 +15,7 @@ public class ShopTest : GameTest
     }
 
     [Fact]
-    public void J11_CoinCounterOpensShopThatPausesAndSellsOnlyPaidPacks()
+    public void CoinCounterOpensShopThatPausesAndSellsOnlyPaidPacks()
     {
         Start();
         Run("click CoinTarget");
@@ -36,7 +36,7 @@ public class ShopTest : GameTest
     }
 
     [Fact]
-    public void J12_NewRecordAboveHundredOpensGoToPanelWhoseCollectOpensShopLink()
+    public void NewRecordAboveHundredOpensGoToPanelWhoseCollectOpensShopLink()
     {
         Start();
         Run("press MainGamePanel 500 900", "move 300 900 10", "release");

@@ -12,7 +12,7 @@ public class SkinTest : GameTest
     }
 
     [Fact]
-    public void J5_LevelUpUnlocksTheNextSkinAndChoosingSkinsChangesTheSpinner()
+    public void LevelUpUnlocksTheNextSkinAndChoosingSkinsChangesTheSpinner()
     {
         Seed("FingerSpinnerExp\ti\t45\n");
         Start();
@@ -50,7 +50,7 @@ public class SkinTest : GameTest
     }
 
     [Fact]
-    public void J6_CustomPartsDressAndSpinTheCustomSpinner()
+    public void CustomPartsDressAndSpinTheCustomSpinner()
     {
         Seed("FingerSpinnerUnLockALevel\ti\t2\n");
         Start();
@@ -90,7 +90,7 @@ public class SkinTest : GameTest
     }
 
     [Fact]
-    public void J7_RewardBoxUnlocksTheNextPartHourly()
+    public void RewardBoxUnlocksTheNextPartHourly()
     {
         Start();
         Run("click SpinnerClothTab", "click OpenBox");

@@ -6,7 +6,7 @@ using Xunit;
 public class StartTest : GameTest
 {
     [Fact]
-    public void J1_StartShowsMainScreenAndDrawerWithSavedCoins()
+    public void StartShowsMainScreenAndDrawerWithSavedCoins()
     {
         Seed("FingerSpinnerCoin\ti\t1234\n");
         Start();
@@ -19,7 +19,7 @@ public class StartTest : GameTest
     }
 
     [Fact]
-    public void J17_LaunchAdShowsOneInterstitialOnce()
+    public void LaunchAdShowsOneInterstitialOnce()
     {
         MainGamePanel.tjmini = 0;
         Start();

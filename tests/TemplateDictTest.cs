@@ -11,7 +11,7 @@ public class TemplateDictTest
     }
 
     [Fact]
-    public void J16_TableFilledFromXmlKeyedInOrderAndInitialised()
+    public void TableFilledFromXmlKeyedInOrderAndInitialised()
     {
         var speed = new MaxSpeedData();
         speed.Load("<Object><Property Level=\"3\" Value=\"30\" Cost=\"300\"/><Property Level=\"1\" Value=\"10\" Cost=\"100\"/>"
